@@ -1,0 +1,8 @@
+public enum SimpleNotiType
+{
+	/// <summary>
+	/// Kinds of simple notification.
+	/// </summary>
+	Tip,
+	Notice
+}
