@@ -2,6 +2,7 @@ using XDR;
 using System.IO;
 using System.Net;
 using System.Collections.Generic;
+namespace XDR.game {
 
 /// <summary>
 /// Gem cookie count reply. Fields are written and read in declaration order, so GetLength, Save and
@@ -1279,4 +1280,5 @@ public sealed class WOOPAROOMT_RES_STAR2_GET_QUIZ : IMessage
     {
         return bSubMessageFlag;
     }
+}
 }
