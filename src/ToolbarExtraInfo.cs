@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the extra information that a toolbar button of one kind carries.
+/// </summary>
+public class ToolbarExtraInfo
+{
+}
