@@ -169,4 +169,37 @@ public class XdrTests
 		Assert.Throws<XDRException>(() => target.Load(new BinaryReader(new MemoryStream(otherRow))));
 		AssertSameFields(kept, target);
 	}
+
+	static byte[] FlavorRecord(bool withHeader)
+	{
+		MemoryStream memory = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(memory);
+		if (withHeader)
+		{
+			XDR.Translator.Serializer.SaveInt(writer, FlavorMessage.nMsgID);
+		}
+		XDR.Translator.Serializer.SaveString(writer, "Warning.Version", "utf-8");
+		XDR.Translator.Serializer.SaveInt(writer, 2);
+		XDR.Translator.Serializer.SaveString(writer, "URL", "utf-8");
+		XDR.Translator.Serializer.SaveString(writer, "https://store.example/app", "utf-8");
+		XDR.Translator.Serializer.SaveString(writer, "Version", "utf-8");
+		XDR.Translator.Serializer.SaveString(writer, "2.0", "utf-8");
+		return memory.ToArray();
+	}
+
+	[Fact]
+	public void FlavorMessageLoadsTheFlavorAsMessageAndSubMessage()
+	{
+		foreach (bool sub in new[] { false, true })
+		{
+			FlavorMessage message = new FlavorMessage();
+			message.SetSubMessageFlag(sub);
+			MemoryStream memory = new MemoryStream(FlavorRecord(!sub));
+			message.Load(new BinaryReader(memory));
+			Assert.Equal(memory.Length, memory.Position);
+			Assert.Equal("https://store.example/app", (string)message._flavor["URL"]);
+			Assert.Equal("2.0", (string)message._flavor["Version"]);
+			Assert.Null(message._flavor["Missing"]);
+		}
+	}
 }
