@@ -17,6 +17,14 @@ public static class Global
     public const int MAX_WOOPAROO_GROWTH_STEP = 3;
     public const int MAX_BOOSTER_ACTIVATABLE_COUNT = 3;
     public const string BUNDLE_ROOT = "Bundle/";
+    public const ulong ONE_DAY_SEC = 86400;
+    // Height over width of the screen the layouts were made for (1280 x 720).
+    public static float _wideAspectRetio = 720f / 1280f;
+    // Creature attributes named in code; a gem creature's first attribute is 11.
+    public enum WOOPAROO_ATTRIBUTE
+    {
+        EVENT = 12,
+    }
     public static bool IS_IN_REVIEW = false;
     private static System.Action<List<FBFriendInfo>> onInvitableFriendLoadedCallback = (friendlist) => {
         MyFriendList._kakaoFriendList = null;

@@ -1,19 +1,84 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Each test starts from an empty engine and a fresh game state.
+/// Each test starts from an empty engine, a fresh platform SDK and fresh game data.
 /// </summary>
 public abstract class GameTest
 {
 	protected GameTest()
 	{
 		EngineHost.Reset();
+		CaramelServer.Reset();
+		GameData.data = new GameData();
+		MasterData.data = new MasterData();
+		ActionManager.instance = new ActionManager();
 		QuestManager.instance.ClearData();
 		NoticeManager.instance._scrollNotices.Clear();
+		PopupManager.Clear();
+		Global._customData.Clear();
+		Timer._serverTimeOffset = 0;
+		CaramelSettings.cacheFolder = Path.Combine(Path.GetTempPath(), "game-client-tests", GetType().Name);
+		if (Directory.Exists(CaramelSettings.cacheFolder))
+		{
+			Directory.Delete(CaramelSettings.cacheFolder, true);
+		}
 	}
 
 	protected static T Make<T>(string name) where T : Component
 	{
 		return new GameObject(name).AddComponent<T>();
+	}
+
+	/// <summary>
+	/// The managers that the System object holds for the screens.
+	/// </summary>
+	protected static void MakeManagers()
+	{
+		GameObject system = new GameObject("System");
+		system.AddComponent<CaramelController>();
+		system.AddComponent<CommonPopup>();
+		system.AddComponent<GameInfo>();
+		system.AddComponent<UISimpleNoti>();
+	}
+
+	protected static string PopupText
+	{
+		get { return CommonPopup.instance._popup == null ? null : CommonPopup.instance._popup._text; }
+	}
+
+	protected static void ClickPopup(CommonPopup.CLICK_BUTTON button)
+	{
+		CommonPopup.instance.OnClick(button);
+	}
+
+	protected static string Text(string key)
+	{
+		return PatchWorker.singleton.StringForKey(key);
+	}
+
+	/// <summary>
+	/// Writes a file into the patch cache, where the game finds its downloaded assets.
+	/// </summary>
+	protected static string Cache(string assetPath, byte[] content)
+	{
+		string path = Path.Combine(CaramelSettings.cacheFolder, assetPath);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllBytes(path, content);
+		return path;
+	}
+
+	/// <summary>
+	/// The start of a PNG file of the given size.
+	/// </summary>
+	protected static byte[] Png(int width, int height)
+	{
+		byte[] png = new byte[33];
+		new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R' }.CopyTo(png, 0);
+		png[18] = (byte)(width >> 8);
+		png[19] = (byte)width;
+		png[22] = (byte)(height >> 8);
+		png[23] = (byte)height;
+		return png;
 	}
 }

@@ -141,9 +141,9 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Screen
 	{
-		public static int width { get; set; } = 640;
-		public static int height { get; set; } = 960;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+		public static int width { get; set; } = 1280;
+		public static int height { get; set; } = 720;
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.AutoRotation;
 	}
 
 	public enum TouchPhase
@@ -260,8 +260,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The Android bridge of a device without the service asked for: objects and strings come
-	/// back null, numbers zero.
+	/// The Android bridge of a device without the services asked for: Java objects are there, but
+	/// the strings they give are null and the numbers zero.
 	/// </summary>
 	public class AndroidJavaObject : IDisposable
 	{
@@ -271,12 +271,17 @@ namespace UnityEngine
 
 		public T GetStatic<T>(string fieldName)
 		{
-			return default(T);
+			return Answer<T>(fieldName);
 		}
 
 		public T Call<T>(string methodName, params object[] args)
 		{
-			return default(T);
+			return Answer<T>(methodName);
+		}
+
+		static T Answer<T>(string member)
+		{
+			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(member) : default(T);
 		}
 
 		public void Dispose()

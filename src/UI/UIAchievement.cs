@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// The achievements window.
+/// </summary>
+public class UIAchievement : MonoBehaviour
+{
+	public static UIAchievement _instance = null;
+
+	public static UIAchievement instance
+	{
+		get { return _instance; }
+	}
+
+	void Awake()
+	{
+		_instance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (_instance == this)
+		{
+			_instance = null;
+		}
+	}
+
+	public void Close()
+	{
+		Destroy(gameObject);
+	}
+}
