@@ -18,6 +18,14 @@ public abstract class GameTest
 		PopupManager.Clear();
 		Global._customData.Clear();
 		Timer._serverTimeOffset = 0;
+		NetworkDispatcher.RemoveAllMessageHandler();
+		NetworkDispatcher.instance.Init();
+		Global._isLogin = false;
+		Global.IS_IN_REVIEW = false;
+		GameInfo._enableCGP = false;
+		CaramelSettings.network = Caramel.SNS.Facebook;
+		CaramelSettings.friends.Clear();
+		FB.invitableFriends.Clear();
 		CaramelSettings.cacheFolder = Path.Combine(Path.GetTempPath(), "game-client-tests", GetType().Name);
 		if (Directory.Exists(CaramelSettings.cacheFolder))
 		{
@@ -31,15 +39,48 @@ public abstract class GameTest
 	}
 
 	/// <summary>
-	/// The managers that the System object holds for the screens.
+	/// An object whose component wakes after its fields are set, as a scene's objects do.
 	/// </summary>
-	protected static void MakeManagers()
+	protected static T Make<T>(string name, System.Action<T> setup) where T : Component
 	{
-		GameObject system = new GameObject("System");
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		T component = go.AddComponent<T>();
+		setup(component);
+		go.SetActive(true);
+		return component;
+	}
+
+	/// <summary>
+	/// The System object's persistent managers, as the game's System prefab holds them.
+	/// </summary>
+	protected static GameObject SystemPrefab()
+	{
+		GameObject system = EngineHost.CreatePrefab("System");
 		system.AddComponent<CaramelController>();
+		system.AddComponent<NetworkConnector>();
+		system.AddComponent<LobbyController>();
 		system.AddComponent<CommonPopup>();
 		system.AddComponent<GameInfo>();
 		system.AddComponent<UISimpleNoti>();
+		return system;
+	}
+
+	protected static void MakeManagers()
+	{
+		GameObject system = (GameObject)Object.Instantiate(SystemPrefab());
+		system.name = "System";
+		Object.DontDestroyOnLoad(system);
+	}
+
+	/// <summary>
+	/// Sends a message to the game as the game server would.
+	/// </summary>
+	protected static void Deliver(XDR.IMessage message)
+	{
+		MemoryStream packet = new MemoryStream();
+		message.Save(new BinaryWriter(packet));
+		CaramelServer.Deliver(packet.ToArray());
 	}
 
 	protected static string PopupText

@@ -39,7 +39,13 @@ public class XdrTests
 		{
 			seed += 7;
 			Type type = field.FieldType;
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			if (type == typeof(Dictionary<string, string>))
+			{
+				Dictionary<string, string> map = (Dictionary<string, string>)field.GetValue(message);
+				map["키" + seed] = "값";
+				map["key"] = seed.ToString();
+			}
+			else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				IList list = (IList)field.GetValue(message);
 				list.Clear();
@@ -74,7 +80,11 @@ public class XdrTests
 		foreach (FieldInfo field in expected.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object a = field.GetValue(expected), b = field.GetValue(actual);
-			if (a is IList la)
+			if (a is IDictionary da)
+			{
+				Assert.Equal(da, (IDictionary)b);
+			}
+			else if (a is IList la)
 			{
 				IList lb = (IList)b;
 				Assert.Equal(la.Count, lb.Count);
