@@ -26,6 +26,10 @@ public abstract class GameTest
 		CaramelSettings.network = Caramel.SNS.Facebook;
 		CaramelSettings.friends.Clear();
 		FB.invitableFriends.Clear();
+		PhotoManager.instance = new PhotoManager();
+		PhotoHost.requests.Clear();
+		MyFriendList._friendList.Clear();
+		MyFriendList._kakaoFriendList = null;
 		CaramelSettings.cacheFolder = Path.Combine(Path.GetTempPath(), "game-client-tests", GetType().Name);
 		if (Directory.Exists(CaramelSettings.cacheFolder))
 		{
@@ -71,6 +75,48 @@ public abstract class GameTest
 		GameObject system = (GameObject)Object.Instantiate(SystemPrefab());
 		system.name = "System";
 		Object.DontDestroyOnLoad(system);
+	}
+
+	/// <summary>
+	/// The messages of one kind that the game has sent to the server, in order.
+	/// </summary>
+	protected static System.Collections.Generic.List<T> Sent<T>() where T : XDR.IMessage, new()
+	{
+		System.Collections.Generic.List<T> sent = new System.Collections.Generic.List<T>();
+		foreach (byte[] packet in CaramelServer.received)
+		{
+			T message = new T();
+			if (System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(packet, 0)) == message.GetID())
+			{
+				message.Load(new BinaryReader(new MemoryStream(packet)));
+				sent.Add(message);
+			}
+		}
+		return sent;
+	}
+
+	/// <summary>
+	/// A table view with its template blocks, each with the click handler, as a scene holds it.
+	/// </summary>
+	protected static PatchTableView Table(Transform parent, PatchUI.Handler onCell, PatchUI.Handler onClick, params string[] templates)
+	{
+		GameObject table = new GameObject("Table");
+		table.transform.parent = parent;
+		table.AddComponent<PatchTableView>();
+		table.AddComponent<PatchUI>()._handlers[2] = onCell;
+		foreach (string name in templates)
+		{
+			GameObject template = new GameObject(name);
+			template.transform.parent = table.transform;
+			template.AddComponent<PatchBlock>();
+			template.AddComponent<PatchUI>()._handlers[0] = onClick;
+		}
+		return table.GetComponent<PatchTableView>();
+	}
+
+	protected static PatchUI TemplateUI(PatchTableView table, string template)
+	{
+		return table.transform.FindChild(template).GetComponent<PatchUI>();
 	}
 
 	/// <summary>
