@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System;
 using System.Collections.Generic;
+using XDR.game;
 
 public class UIFriendList : MonoBehaviour
 {

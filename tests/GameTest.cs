@@ -30,6 +30,19 @@ public abstract class GameTest
 		PhotoHost.requests.Clear();
 		MyFriendList._friendList.Clear();
 		MyFriendList._kakaoFriendList = null;
+		MyFriendList._limitFriendCount = 100;
+		MyFriendList._waitingBestFriendResponseCount = 0;
+		UIKakaoRecommend._friendInviteInfo = null;
+		UIFriendList._newFriends.Clear();
+		UIFriendList.paging = new ListPaging();
+		UIFriendList._currentScrollPos = 0f;
+		UIBlind._covered.Clear();
+		FB.appRequests.Clear();
+		FBManager._invitableFriendList.Clear();
+		Screen.width = 1280;
+		Screen.height = 720;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-client-tests", "persistent");
+		PlayerPrefs.DeleteAll();
 		CaramelSettings.cacheFolder = Path.Combine(Path.GetTempPath(), "game-client-tests", GetType().Name);
 		if (Directory.Exists(CaramelSettings.cacheFolder))
 		{

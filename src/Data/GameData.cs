@@ -14,6 +14,19 @@ public class GameData
 	public PlayerInfo _landHostInfo = new PlayerInfo();
 	public MapInfo _mapInfo = new MapInfo();
 
+	public bool IsHome()
+	{
+		return _landHostInfo._memberNo == _playerInfo._memberNo;
+	}
+
+	/// <summary>
+	/// On the land of one of the player's friends (a visit to anyone else is a user visit).
+	/// </summary>
+	public bool IsFriendVisit()
+	{
+		return !IsHome() && MyFriendList.isMyFriend(_landHostInfo._memberNo);
+	}
+
 	public class PlayerInfo
 	{
 		public short level = 1;
@@ -22,7 +35,13 @@ public class GameData
 		public long _nMyGuildid;
 		public byte _unGuildJoinWait;
 		public byte magicPotSerialNo;
+		public ulong _bestFriend;
+		/// <summary>
+		/// Friends given gems, boosters and special food today.
+		/// </summary>
 		public List<ulong> _freeGemFriends = new List<ulong>();
+		public List<ulong> _boosteds = new List<ulong>();
+		public List<ulong> _specialFoods = new List<ulong>();
 		public Dictionary<MasterData.COUPON_TYPE, int> _coupons = new Dictionary<MasterData.COUPON_TYPE, int>();
 
 		public void AddCoupon(MasterData.COUPON_TYPE type, int count)

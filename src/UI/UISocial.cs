@@ -30,9 +30,13 @@ public class UISocial : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Left open for the tutorial, and while its friend list waits for an invite's reward.
+	/// </summary>
 	public bool isCloseInCloseAllPopup()
 	{
-		return !_isOpenedInTutorial;
+		UIFriendList friendList = GetComponentInChildren<UIFriendList>();
+		return !_isOpenedInTutorial && (friendList == null || friendList.isCloseInCloseAllPopup());
 	}
 
 	public void Close()

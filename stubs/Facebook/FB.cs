@@ -1,5 +1,6 @@
 // Stand-in for the Facebook SDK part that the game uses, not the SDK itself: app requests are
-// recorded and succeed; the invitable friends are those a host or test puts in the setting.
+// recorded and succeed when the request dialog closes, on the next frame; the invitable friends
+// are those a host or test puts in the setting.
 using System;
 using System.Collections.Generic;
 
@@ -32,7 +33,7 @@ public static class FB
 		appRequests.Add(new string[] { to, title, message });
 		FBResult result = new FBResult();
 		result.Text = "{\"to\":\"" + to + "\"}";
-		callback(result);
+		UnityEngine.EngineHost._nextFrame.Add(() => callback(result));
 	}
 
 	public static void LoadInvitableFriends(Action<List<FBFriendInfo>> callback)

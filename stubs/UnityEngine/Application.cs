@@ -227,6 +227,12 @@ namespace UnityEngine
 			File.WriteAllLines(FilePath, lines, Encoding.UTF8);
 		}
 
+		public static void DeleteAll()
+		{
+			Values.Clear();
+			File.Delete(FilePath);
+		}
+
 		static string Escape(string s)
 		{
 			return s.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r").Replace("=", "\\e");

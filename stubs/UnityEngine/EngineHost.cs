@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
 		static readonly List<string> _levels = new List<string>();
 		internal static string _pendingLevel;
+		internal static readonly List<Action> _nextFrame = new List<Action>();
 
 		/// <summary>
 		/// What builds each scene when it loads: the host's part, as the engine reads a scene file.
@@ -49,8 +50,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: a pending level load, Start for new behaviours, Update, the Invoke calls that
-		/// are due, then the destructions that are due.
+		/// One frame: a pending level load, the answers of outside services (such as a dialog's),
+		/// Start for new behaviours, Update, the Invoke calls that are due, then the destructions
+		/// that are due.
 		/// </summary>
 		public static void Step(float deltaTime = 1f / 30f)
 		{
@@ -62,6 +64,12 @@ namespace UnityEngine
 			}
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			Action[] answers = _nextFrame.ToArray();
+			_nextFrame.Clear();
+			foreach (Action answer in answers)
+			{
+				answer();
+			}
 			List<MonoBehaviour> running = Running();
 			foreach (MonoBehaviour b in running)
 			{
@@ -132,6 +140,7 @@ namespace UnityEngine
 			_invokes.Clear();
 			_destroys.Clear();
 			_pendingLevel = null;
+			_nextFrame.Clear();
 			scenes.Clear();
 			touches.Clear();
 			openedURLs.Clear();

@@ -1,0 +1,84 @@
+using System.IO;
+using System.Net;
+using XDR;
+
+namespace XDR.game {
+
+/// <summary>
+/// Takes back a best-friend proposal the player made.
+/// </summary>
+public sealed class WOOPAROOMT_REQ_CANCEL_GAMEMATE : IMessage
+{
+    public const int nMsgID = 130030138;
+
+    public ulong unRequestTime;
+    public ulong unFriendUSN;
+
+    public WOOPAROOMT_REQ_CANCEL_GAMEMATE()
+    {
+        bSubMessageFlag = false;
+    }
+
+    public override int GetID()
+    {
+        return nMsgID;
+    }
+
+    public override string GetName()
+    {
+        return "WOOPAROOMT_REQ_CANCEL_GAMEMATE";
+    }
+
+    private bool bSubMessageFlag;
+
+    public override int GetLength()
+    {
+        int nLen = 0;
+        if (!bSubMessageFlag)
+        {
+            nLen += Translator.Serializer.GetIntLength(nMsgID);
+        }
+
+        nLen += Translator.Serializer.GetULongLength(unRequestTime);
+        nLen += Translator.Serializer.GetULongLength(unFriendUSN);
+
+        return nLen;
+    }
+
+    public override void Save(BinaryWriter stream)
+    {
+        if (!bSubMessageFlag)
+        {
+            stream.Write((int)IPAddress.HostToNetworkOrder(nMsgID));
+        }
+
+        Translator.Serializer.SaveULong(stream, unRequestTime);
+        Translator.Serializer.SaveULong(stream, unFriendUSN);
+    }
+
+    public override void Load(BinaryReader stream)
+    {
+        if (!bSubMessageFlag)
+        {
+            int msgID = (int)IPAddress.NetworkToHostOrder(stream.ReadInt32());
+            if (msgID != nMsgID)
+            {
+                throw new XDRException("WOOPAROOMT_REQ_CANCEL_GAMEMATE.Load() - Invalid message identifier");
+            }
+        }
+
+        unRequestTime = Translator.Serializer.LoadULong(stream);
+        unFriendUSN = Translator.Serializer.LoadULong(stream);
+    }
+
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
+    {
+        this.bSubMessageFlag = bSubMessageFlag;
+    }
+
+    public override bool GetSubMessageFlag()
+    {
+        return bSubMessageFlag;
+    }
+}
+}
