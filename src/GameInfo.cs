@@ -21,13 +21,6 @@ public class GameInfo : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	/// <summary>
 	/// Whether the change (negative for a spend) leaves the counter at zero or more.
@@ -49,34 +42,27 @@ public class GameInfo : MonoBehaviour
 
 	public bool AddManaball(int change, Action<CommonPopup.CLICK_BUTTON> onClickGotoCashShop = null)
 	{
-		if (!EnoughManaball(change))
-		{
-			ShowBuyResourcePopup("BuyManaballPopup", onClickGotoCashShop, null);
-			return false;
-		}
-		_manaball += change;
-		return true;
+		return Add(ref _manaball, change, "BuyManaballPopup", onClickGotoCashShop);
 	}
 
 	public bool AddGem(int change, Action<CommonPopup.CLICK_BUTTON> onClickGotoCashShop = null)
 	{
-		if (!EnoughGem(change))
-		{
-			ShowBuyResourcePopup("BuyGemPopup", onClickGotoCashShop, null);
-			return false;
-		}
-		_gem += change;
-		return true;
+		return Add(ref _gem, change, "BuyGemPopup", onClickGotoCashShop);
 	}
 
 	public bool AddRuby(int change, Action<CommonPopup.CLICK_BUTTON> onClickGotoCashShop = null)
 	{
-		if (!EnoughRuby(change))
+		return Add(ref _ruby, change, "BuyRubyPopup", onClickGotoCashShop);
+	}
+
+	bool Add(ref long counter, int change, string buyPopupKey, Action<CommonPopup.CLICK_BUTTON> onClickGotoCashShop)
+	{
+		if (counter + change < 0)
 		{
-			ShowBuyResourcePopup("BuyRubyPopup", onClickGotoCashShop, null);
+			ShowBuyResourcePopup(buyPopupKey, onClickGotoCashShop, null);
 			return false;
 		}
-		_ruby += change;
+		counter += change;
 		return true;
 	}
 

@@ -16,13 +16,6 @@ public class LobbyController : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	public void DestroyWaitingBlind()
 	{

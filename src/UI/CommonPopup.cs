@@ -36,13 +36,6 @@ public class CommonPopup : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	public void Show(PopupWindow popup)
 	{

@@ -16,13 +16,6 @@ public class ObjectMenu : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	/// <summary>
 	/// The friend button is marked while best-friend proposals wait for an answer.

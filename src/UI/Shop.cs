@@ -24,10 +24,6 @@ public class Shop : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance == this)
-		{
-			instance = null;
-		}
 		if (_onClosed != null)
 		{
 			_onClosed();

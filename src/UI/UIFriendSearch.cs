@@ -15,13 +15,6 @@ public class UIFriendSearch : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	public void Show(Action onClose)
 	{

@@ -12,13 +12,6 @@ public class UIMailBox : MonoBehaviour
 		_instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (_instance == this)
-		{
-			_instance = null;
-		}
-	}
 
 	public void OnClose()
 	{

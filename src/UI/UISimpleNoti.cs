@@ -16,13 +16,6 @@ public class UISimpleNoti : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
 
 	public void Show(string text)
 	{

@@ -22,13 +22,6 @@ public class UISocial : MonoBehaviour
 		_instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (_instance == this)
-		{
-			_instance = null;
-		}
-	}
 
 	/// <summary>
 	/// Left open for the tutorial, and while its friend list waits for an invite's reward.

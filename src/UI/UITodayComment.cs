@@ -17,13 +17,6 @@ public class UITodayComment : MonoBehaviour
 		_instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (_instance == this)
-		{
-			_instance = null;
-		}
-	}
 
 	public void Close()
 	{
