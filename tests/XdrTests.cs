@@ -24,7 +24,7 @@ public class XdrTests
 
 	public static IEnumerable<object[]> NetworkMessages()
 	{
-		return MessageTypes(t => t.Namespace == "XDR.game").Select(t => new object[] { t.Name });
+		return MessageTypes(t => t.Namespace == "XDR.game" || t.Namespace == "WooparooAction").Select(t => new object[] { t.Name });
 	}
 
 	static IMessage Create(string name)
