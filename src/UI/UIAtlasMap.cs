@@ -6,6 +6,8 @@ public static class UIAtlasMap
 	public enum ATTRIBUTE_TYPE
 	{
 		AttributeIcon = 100,
+		GoodsIcon = 200,
+		MagicStoneIcon = 300,
 	}
 
 	/// <summary>

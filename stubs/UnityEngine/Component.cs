@@ -180,6 +180,19 @@ namespace UnityEngine
 	{
 	}
 
+	/// <summary>
+	/// Nothing is heard: the clips played are kept in order.
+	/// </summary>
+	public sealed class AudioSource : Behaviour
+	{
+		public readonly List<AudioClip> played = new List<AudioClip>();
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			played.Add(clip);
+		}
+	}
+
 	public class Renderer : Component
 	{
 		public Material material { get; set; }
