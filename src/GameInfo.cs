@@ -21,7 +21,6 @@ public class GameInfo : MonoBehaviour
 		instance = this;
 	}
 
-
 	/// <summary>
 	/// Whether the change (negative for a spend) leaves the counter at zero or more.
 	/// </summary>

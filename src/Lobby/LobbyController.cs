@@ -16,7 +16,6 @@ public class LobbyController : MonoBehaviour
 		instance = this;
 	}
 
-
 	public void DestroyWaitingBlind()
 	{
 		if (_waitingBlind != null)

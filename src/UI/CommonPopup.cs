@@ -36,7 +36,6 @@ public class CommonPopup : MonoBehaviour
 		instance = this;
 	}
 
-
 	public void Show(PopupWindow popup)
 	{
 		if (_popup == null)

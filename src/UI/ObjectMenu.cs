@@ -16,7 +16,6 @@ public class ObjectMenu : MonoBehaviour
 		instance = this;
 	}
 
-
 	/// <summary>
 	/// The friend button is marked while best-friend proposals wait for an answer.
 	/// </summary>

@@ -17,7 +17,6 @@ public class UIAchievement : MonoBehaviour
 		_instance = this;
 	}
 
-
 	public void Close()
 	{
 		Destroy(gameObject);

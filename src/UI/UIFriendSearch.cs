@@ -15,7 +15,6 @@ public class UIFriendSearch : MonoBehaviour
 		instance = this;
 	}
 
-
 	public void Show(Action onClose)
 	{
 		_onClose = onClose;

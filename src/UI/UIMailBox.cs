@@ -12,7 +12,6 @@ public class UIMailBox : MonoBehaviour
 		_instance = this;
 	}
 
-
 	public void OnClose()
 	{
 		Destroy(gameObject);

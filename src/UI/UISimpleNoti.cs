@@ -16,7 +16,6 @@ public class UISimpleNoti : MonoBehaviour
 		instance = this;
 	}
 
-
 	public void Show(string text)
 	{
 		Show(text, DEFAULT_SHOW_TIME);

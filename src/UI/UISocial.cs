@@ -22,7 +22,6 @@ public class UISocial : MonoBehaviour
 		_instance = this;
 	}
 
-
 	/// <summary>
 	/// Left open for the tutorial, and while its friend list waits for an invite's reward.
 	/// </summary>

@@ -17,7 +17,6 @@ public class UITodayComment : MonoBehaviour
 		_instance = this;
 	}
 
-
 	public void Close()
 	{
 		Destroy(gameObject);
