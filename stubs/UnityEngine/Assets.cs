@@ -49,10 +49,7 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 		}
-
-		public TextureFormat format { get; private set; }
 
 		/// <summary>
 		/// Takes the size from a PNG or JPEG image; other data is refused.
@@ -63,7 +60,6 @@ namespace UnityEngine
 			{
 				width = BigEndian(data, 16, 4);
 				height = BigEndian(data, 20, 4);
-				format = TextureFormat.ARGB32;
 				return true;
 			}
 			for (int i = 2; data.Length > 1 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length; i += 2 + BigEndian(data, i + 2, 2))
@@ -73,7 +69,6 @@ namespace UnityEngine
 				{
 					height = BigEndian(data, i + 5, 2);
 					width = BigEndian(data, i + 7, 2);
-					format = TextureFormat.ARGB32;
 					return true;
 				}
 			}

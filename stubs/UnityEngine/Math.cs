@@ -130,12 +130,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random _random = new System.Random();
-
-		public static int seed
-		{
-			set { _random = new System.Random(value); }
-		}
+		static readonly System.Random _random = new System.Random();
 
 		/// <summary>
 		/// A float between min and max, both included.
