@@ -86,12 +86,13 @@ public class BagTests : GameTest
 		ClickPopup(button);
 	}
 
-	static T Sent<T>() where T : IMessage, new()
+	/// <summary>
+	/// The last request, once the queued actions have gone out.
+	/// </summary>
+	static T LastSent<T>() where T : IMessage, new()
 	{
 		ActionManager.instance.OnSendActions();
-		T message = new T();
-		message.Load(new BinaryReader(new MemoryStream(CaramelServer.received.Last())));
-		return message;
+		return Sent<T>().Last();
 	}
 
 	void AssertSentNothing()
@@ -165,7 +166,7 @@ public class BagTests : GameTest
 
 		Use(0);
 		Assert.Equal(1500, GameInfo.instance._manaball);
-		Assert.Equal(manaball._instanceId, Sent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
+		Assert.Equal(manaball._instanceId, LastSent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
 		Assert.DoesNotContain(manaball, _data._items);
 		Assert.Equal("3/4", Inventory.instance.GetComponent<PatchBlock>().FindPiece<PatchBlock.Text>("BagCount").text);
 		Assert.Equal("1,500", Inventory.instance.GetComponent<PatchBlock>().FindPiece<PatchBlock.Text>("Manaball").text);
@@ -206,7 +207,7 @@ public class BagTests : GameTest
 		Use(0);
 		Assert.Equal(100ul, jar._poopQuantity);
 		Assert.Empty(_data._items);
-		Assert.Equal(500ul, Sent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
+		Assert.Equal(500ul, LastSent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
 	}
 
 	[Fact]
@@ -242,7 +243,7 @@ public class BagTests : GameTest
 
 		Click("UseButton", 0);
 		Assert.NotNull(GameObject.Find("MagicBoxOpenPopup(Clone)").GetComponent<MagicBoxOpenPopup>());
-		Assert.Equal(box._instanceId, Sent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
+		Assert.Equal(box._instanceId, LastSent<WOOPAROOMT_REQ_EXCHANGE_IN_BAG>().unBagInstanceNo);
 		Assert.DoesNotContain(box, _data._items);
 
 		Click("UseButton", 0);
@@ -267,7 +268,7 @@ public class BagTests : GameTest
 		AssertSentNothing();
 
 		Click("UseButton", 1);
-		WOOPAROOMT_REQ_INCUBATE_STONE_IN_BAG sent = Sent<WOOPAROOMT_REQ_INCUBATE_STONE_IN_BAG>();
+		WOOPAROOMT_REQ_INCUBATE_STONE_IN_BAG sent = LastSent<WOOPAROOMT_REQ_INCUBATE_STONE_IN_BAG>();
 		Assert.Equal(stone._instanceId, sent.unBagInstanceNo);
 		Assert.Equal(altar._stones.Single()._instanceId, sent.unStoneInsNo);
 		Assert.True(altar._stones[0]._incubate);
@@ -299,7 +300,7 @@ public class BagTests : GameTest
 		EngineHost.Step();
 		Assert.True(Inventory.instance == null);
 		Mountain.instance.OnDrop(5, 7, 1);
-		WOOPAROOMT_REQ_PLACE_DECO_IN_BAG sent = Sent<WOOPAROOMT_REQ_PLACE_DECO_IN_BAG>();
+		WOOPAROOMT_REQ_PLACE_DECO_IN_BAG sent = LastSent<WOOPAROOMT_REQ_PLACE_DECO_IN_BAG>();
 		GameData.Deco placed = GameData.data._mapInfo._decorations.Single();
 		Assert.Equal(new ulong[] { item._instanceId, placed._instanceId, 11, 5, 7 }, new ulong[] { sent.unBagInstanceNo, sent.unInstanceNo, sent.unItemSerialNo, (ulong)sent.nX, (ulong)sent.nY });
 		Assert.Equal(new int[] { 11, 5, 7 }, new int[] { placed._serialNo, placed._x, placed._y });
@@ -338,7 +339,7 @@ public class BagTests : GameTest
 			ClickPopup(CommonPopup.CLICK_BUTTON.OK);
 			manaball += price;
 			Assert.Equal(manaball, GameInfo.instance._manaball);
-			Assert.Equal(id, Sent<WOOPAROOMT_REQ_SELL_ITEM_IN_BAG>().unInstanceNo);
+			Assert.Equal(id, LastSent<WOOPAROOMT_REQ_SELL_ITEM_IN_BAG>().unInstanceNo);
 		}
 		Assert.Empty(_data._items);
 	}
