@@ -87,17 +87,17 @@ public class BagTests : GameTest
 	}
 
 	/// <summary>
-	/// The last request, once the queued actions have gone out.
+	/// The last request, once a frame has sent the queued actions.
 	/// </summary>
 	static T LastSent<T>() where T : IMessage, new()
 	{
-		ActionManager.instance.OnSendActions();
+		EngineHost.Step();
 		return Sent<T>().Last();
 	}
 
 	void AssertSentNothing()
 	{
-		ActionManager.instance.OnSendActions();
+		EngineHost.Step();
 		Assert.Empty(CaramelServer.received);
 	}
 
@@ -157,6 +157,7 @@ public class BagTests : GameTest
 		Add(new Master_Food(), 20);
 		Add(new Master_Ruby(), 2);
 		Open();
+		Assert.Equal("4/4", Inventory.instance.GetComponent<PatchBlock>().FindPiece<PatchBlock.Text>("BagCount").text);
 
 		Click("UseButton", 0);
 		Assert.Equal(string.Format(Text("Inventory_UseGoods"), Text("Inventory_ManaballTitle"), "1,500"), PopupText);

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Owns the link to the game server: what arrives goes to the dispatchers. When a signed-in game
-/// loses its lobby, it signs in again every few seconds until it is back.
+/// Owns the link to the game server: what arrives goes to the dispatchers, and the queued requests
+/// go out each frame. When a signed-in game loses its lobby, it signs in again every few seconds
+/// until it is back.
 /// </summary>
 public class NetworkConnector : MonoBehaviour
 {
@@ -37,6 +38,7 @@ public class NetworkConnector : MonoBehaviour
 
 	void Update()
 	{
+		ActionManager.instance.OnSendActions();
 		if (!_isTryRestore && Global._isLogin && !Global.isConnectedToServer())
 		{
 			_isTryRestore = true;

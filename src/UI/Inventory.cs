@@ -20,6 +20,12 @@ public class Inventory : MonoBehaviour
 		instance = this;
 	}
 
+	void Start()
+	{
+		UpdateBagCount();
+		UpdateMyInfo();
+	}
+
 	/// <summary>
 	/// The items in the bag over its capacity, as "12/20".
 	/// </summary>
