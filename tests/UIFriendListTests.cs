@@ -52,6 +52,12 @@ public class UIFriendListTests : GameTest
 		EngineHost.Step();
 	}
 
+	void Reopen()
+	{
+		Object.DestroyImmediate(_social.gameObject);
+		Build();
+	}
+
 	static WOOPAROOMT_FRIEND_INFO_CANVAS Canvas(ulong usn, bool kakao = false)
 	{
 		WOOPAROOMT_FRIEND_INFO_CANVAS info = new WOOPAROOMT_FRIEND_INFO_CANVAS();
@@ -88,9 +94,11 @@ public class UIFriendListTests : GameTest
 		_points[43] = 1;
 	}
 
+	/// <summary>
+	/// The server's replies to what the window asked for when it opened.
+	/// </summary>
 	void Open()
 	{
-		_screen.Show();
 		Deliver(new WOOPAROOMT_RES_SOCIAL_INFO());
 		Deliver(_list);
 		AnswerSocialList();
@@ -136,6 +144,8 @@ public class UIFriendListTests : GameTest
 	{
 		FillList();
 		Open();
+		Assert.Single(Sent<WOOPAROOMT_REQ_SOCIAL_INFO>());
+		Assert.Single(Sent<WOOPAROOMT_REQ_FRIEND_LIST_CANVAS>());
 		Assert.Equal(new ulong[] { 21, 22, 23, 31, 32, 41, 42, 43 }, Sent<WOOPAROOMT_REQ_FRIEND_SOCIAL_LIST_3>().Single().usns);
 		Assert.Equal(8, _table._rowCount);
 		Assert.Equal(string.Format(Text("ReceivedGameMateProposalId"), "user21"), Piece<PatchBlock.Text>(0, "IdTextGameMateProposal")._text);
@@ -342,6 +352,7 @@ public class UIFriendListTests : GameTest
 	{
 		ulong now = Timer.GetCurTime();
 		PlayerPrefs.SetString("KeyInvitedFriendListInFriendList1", (now - 2 * Global.ONE_DAY_SEC) + ".9001," + (now - 60) + ".9002,");
+		Reopen();
 		AddContact("9002", "Lee");
 		AddContact("9001", "Kim");
 		InviteFirstRow();
@@ -397,7 +408,7 @@ public class UIFriendListTests : GameTest
 		UIFriendList.AddNewFriend(31, (byte)REMOVE_FRIEND_TYPE.KAKAO_PURPOSE);
 		Assert.Equal("31 0 1", PlayerPrefs.GetString("KeyNewFriend1", ""));
 		UIFriendList._newFriends.Clear();
-		UIFriendList.LoadNewFriendFromFile();
+		Reopen();
 		Assert.Equal(1, UIFriendList._newFriends[31]._addType);
 
 		_list.gameMateList.Add(Canvas(31));
@@ -406,12 +417,12 @@ public class UIFriendListTests : GameTest
 		Assert.False(Piece<PatchBlock.Sprite>(0, "Icon_NewFriend")._frame._hidden);
 
 		Timer._serverTimeOffset = 48 * 3600 + 10;
-		_screen.Show();
+		_radio.GetComponent<PatchUI>().Click("BtnSocial");
 		Assert.Empty(UIFriendList._newFriends);
 		Assert.Equal("", PlayerPrefs.GetString("KeyNewFriend1", "x"));
 
 		PlayerPrefs.SetString("KeyNewFriend1", "5 0");
-		UIFriendList.LoadNewFriendFromFile();
+		Reopen();
 		Assert.Empty(UIFriendList._newFriends);
 	}
 
@@ -421,15 +432,13 @@ public class UIFriendListTests : GameTest
 		Assert.Equal(930f, _table._colWidth);
 		Assert.Equal(-110f, _table.transform.localPosition.y);
 
-		Object.DestroyImmediate(_social.gameObject);
 		Screen.height = 960;
-		Build();
+		Reopen();
 		Assert.Equal(702f, _table._colWidth);
 
-		Object.DestroyImmediate(_social.gameObject);
 		Screen.width = 2000;
 		Screen.height = 720;
-		Build();
+		Reopen();
 		Assert.Equal(-35f, _table.transform.localPosition.y);
 		Assert.Equal(264.96f, _table.GetComponent<PatchUI>()._extent.y, 2);
 	}

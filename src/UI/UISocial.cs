@@ -23,6 +23,19 @@ public class UISocial : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Opens on the friend list, with the new-friend marks kept from earlier runs.
+	/// </summary>
+	void Start()
+	{
+		UIFriendList.LoadNewFriendFromFile();
+		UIFriendList friendList = GetComponentInChildren<UIFriendList>();
+		if (friendList != null)
+		{
+			friendList.Show();
+		}
+	}
+
+	/// <summary>
 	/// Left open for the tutorial, and while its friend list waits for an invite's reward.
 	/// </summary>
 	public bool isCloseInCloseAllPopup()
