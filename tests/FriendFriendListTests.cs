@@ -124,9 +124,15 @@ public class FriendFriendListTests : GameTest
 		added.unFriendUSN = 12;
 		Deliver(added);
 		Assert.Equal(string.Format(Text("AddRecommendFriend"), "user12"), UISimpleNoti.instance._text);
+		Assert.Equal("user12", MyFriendList.GetFriendInfo(12).strNick);
+		Assert.True(MyFriendList.isMyNormalFriend(12));
+		Assert.True(UIFriendList._newFriends.ContainsKey(12));
+		DeliverPage(2, 11, 12);
+		Assert.True(Piece<PatchBlock.Control>(1, "BtnAddFriend")._frame._hidden);
 
 		MyFriendList._friendList[11] = new FriendListInfo();
 		Click(0, "BtnAddFriend");
+		Click(1, "BtnAddFriend");
 		Click(5, "BtnAddFriend");
 		Assert.Single(Sent<WOOPAROOMT_REQ_ADD_FRIEND>());
 	}

@@ -232,6 +232,11 @@ public class UIFriendListTests : GameTest
 		Assert.Equal(new ulong[] { 41, 2 }, new ulong[] { propose.unFriendUSN, propose.unAddType });
 		Assert.False(Hidden(5, "BtnBestFriendRequestCancel"));
 		Assert.Equal(PatchBehaviour.Frame.State.Disabled, Piece<PatchBlock.Control>(5, "BtnBestFriend")._state);
+		WOOPAROOMT_RES_ADD_FRIEND proposed = new WOOPAROOMT_RES_ADD_FRIEND();
+		proposed.unFriendUSN = 41;
+		Deliver(proposed);
+		Assert.False(UIFriendList._newFriends.ContainsKey(41));
+		Assert.True(MyFriendList.isMyNormalFriend(41));
 
 		Click(5, "BtnBestFriendRequestCancel");
 		Assert.Equal(41ul, Sent<WOOPAROOMT_REQ_CANCEL_GAMEMATE>().Single().unFriendUSN);

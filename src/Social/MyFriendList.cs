@@ -26,6 +26,11 @@ public static class MyFriendList
 	/// </summary>
 	public static int _waitingBestFriendResponseCount = 0;
 
+	/// <summary>
+	/// The nicks of the users asked to be plain friends, until the server takes the add.
+	/// </summary>
+	static Dictionary<ulong, string> _addingFriendNicks = new Dictionary<ulong, string>();
+
 	public static bool isMe(ulong usn)
 	{
 		return usn == GameData.data._playerInfo._memberNo;
@@ -79,6 +84,10 @@ public static class MyFriendList
 		{
 			return false;
 		}
+		if (addType == ADD_TYPE_FRIEND)
+		{
+			_addingFriendNicks[usn] = nick;
+		}
 		NetworkDispatcher.AddMessageHandler(typeof(WOOPAROOMT_RES_ADD_FRIEND), OnWOOPAROOMT_RES_ADD_FRIEND);
 		WOOPAROOMT_REQ_ADD_FRIEND req = new WOOPAROOMT_REQ_ADD_FRIEND();
 		req.unRequestTime = Timer.GetCurTime();
@@ -96,7 +105,17 @@ public static class MyFriendList
 			Global.ShowNetworkErrorPopup(res.unError);
 			return;
 		}
-		UIFriendList.AddNewFriend(res.unFriendUSN);
+		// A plain add makes a friend at once; a best-friend proposal waits for its answer.
+		string nick;
+		if (_addingFriendNicks.TryGetValue(res.unFriendUSN, out nick))
+		{
+			_addingFriendNicks.Remove(res.unFriendUSN);
+			FriendListInfo info = new FriendListInfo();
+			info._unUSN = res.unFriendUSN;
+			info.strNick = nick;
+			_friendList[info._unUSN] = info;
+			UIFriendList.AddNewFriend(res.unFriendUSN);
+		}
 		UIFriendList.DoActionAddFriendResponse(res);
 	}
 
