@@ -320,6 +320,12 @@ public class BagTests : GameTest
 		AssertSentNothing();
 		Assert.Single(GameData.data._mapInfo._decorations);
 		Assert.Equal(40ul, GameInfo.instance._exp);
+
+		Camera camera = Mountain.instance._mapCamera = Mountain.instance.gameObject.AddComponent<Camera>();
+		Global.EnableMapCamera(false);
+		Assert.False(camera.enabled);
+		Global.EnableMapCamera(true);
+		Assert.True(camera.enabled);
 	}
 
 	[Fact]

@@ -292,6 +292,8 @@ public class GlobalTests : GameTest
 		Texture2D stone = Global.LoadResourcePng("Photo/Stone/fire");
 		Assert.Equal(64, stone.width);
 		Assert.Equal(32, stone.height);
+		Cache("Bundle/Sound/click.ogg", new byte[] { 1 });
+		Assert.Equal("click", Global.LoadResourceSound("Sound/click").name);
 
 		Assert.Null(Global.LoadResourcePng("Photo/Stone/missing"));
 		Assert.Equal("Caramel_Error_ResourceError", PopupText);

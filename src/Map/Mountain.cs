@@ -6,7 +6,7 @@ using XDR;
 /// <summary>
 /// The player's map: the objects on it by their game data, and the placing of a new one.
 /// </summary>
-public class Mountain : MonoBehaviour
+public class Mountain : MapBase
 {
 	public static Mountain instance = null;
 

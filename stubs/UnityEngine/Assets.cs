@@ -101,8 +101,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A bundle file read whole: an image becomes a Texture2D, text a TextAsset, anything else a
-	/// blank object named after the file.
+	/// A bundle file read whole: an image becomes a Texture2D, text a TextAsset, a sound an
+	/// AudioClip, anything else a blank object named after the file.
 	/// </summary>
 	public class AssetBundle : Object
 	{
@@ -126,6 +126,10 @@ namespace UnityEngine
 			else if (extension == ".txt" || extension == ".bytes" || extension == ".xml" || extension == ".json")
 			{
 				bundle.mainAsset = new TextAsset(Encoding.UTF8.GetString(data));
+			}
+			else if (extension == ".ogg" || extension == ".wav")
+			{
+				bundle.mainAsset = new AudioClip();
 			}
 			else
 			{
