@@ -46,18 +46,23 @@ public class FriendFriendList : MonoBehaviour
     {
         var response = msg as XDR.game.WOOPAROOMT_RES_ADD_FRIEND;
 
-        // Error popups are left to another handler; this one only reports success.
-        if (response.unError != 0)
-        {
-            // 에러팝업은 부모의 핸들러에서 처리
-            return;
-        }
-        
         // 여기서는 성공했을 때, 추가했습니다 라는 팝업을 띄움.
         int rowIndex = _friendfriendList.FindIndex(delegate(FriendListInfo friendInfo) {
             // Matches by USN, so a reply for a player not on the current page is ignored.
             return friendInfo._unUSN == response.unFriendUSN;
         });
+
+        // Error popups are left to another handler; this one re-enables the row's add button.
+        if (response.unError != 0)
+        {
+            // 에러팝업은 부모의 핸들러에서 처리
+            if (rowIndex != -1)
+            {
+                _friendfriendList[rowIndex]._waitingBestFriendResponse = false;
+                _tableView.Invalidate(rowIndex, 0);
+            }
+            return;
+        }
 
         if( rowIndex != -1)
         {

@@ -860,6 +860,7 @@ public static class Global
         
         if (returnObject == null)
         {
+            bundle.Unload(false);
             CaramelBehaviour.controller.ClearCachePath(cachePath);
             if (onShowResourceErrorPopup != null)
             {
@@ -1327,6 +1328,7 @@ public static class Global
         byte[] buffer = new byte[fileStrem.Length];
         int datalen = (int)fileStrem.Length;
         fileStrem.Read(buffer, 0, datalen);
+        fileStrem.Close();
 
         TextureFormat textureFormat = TextureFormat.ARGB32;
 

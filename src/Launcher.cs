@@ -40,9 +40,7 @@ public class Launcher : MonoBehaviour
 	
 	void Start () {
 		
-		// LobbyController.instance is used here before the null check below, so a missing lobby
-		// fails on this line first.
-		LobbyController.instance.DestroyWaitingBlind ();
+		if( LobbyController.instance != null ) LobbyController.instance.DestroyWaitingBlind ();
 		
 		AndroidBackButtonManager.instance.Init();
 		NetworkConnector.instance.StopTryRestore();

@@ -77,6 +77,7 @@ public class Login : CaramelBehaviour
     {
         Login.RemoveHandler<string>(ref Caramel.instance.OnLogin, new Caramel.Handler<string>(OnLogin)); //CaramelBehaviour Hook을 이용한 로그인 이벤트 제거
     	RemoveErrorHandler();
+        NetworkDispatcher.RemoveMessageHandler(193097354, OnWOOPAROOMT_NOTI_COMMAND);
         _caramelController = null;  
 		instance = null;
     }

@@ -1749,12 +1749,11 @@ public class UIFriendList : MonoBehaviour
 
 	/// <summary>
 	/// Returns the first index with fewer points than the given value, so the list stays in
-	/// descending order. With no such entry it returns Count - 1, which inserts before the last
-	/// item; an empty list returns 0.
+	/// descending order. With no such entry it returns Count, which appends at the end.
 	/// </summary>
 	private int GetInsertIndexBySocialPoint(List<FriendListInfo> friendList, int socialPoint)
 	{
-		int index = Mathf.Max(0, friendList.Count - 1);
+		int index = friendList.Count;
 		for (int i = 0; i < friendList.Count; i++)
 		{
 			if (friendList[i]._socialPoint < socialPoint)

@@ -294,6 +294,9 @@ public class GlobalTests : GameTest
 		Assert.Equal(32, stone.height);
 		Cache("Bundle/Sound/click.ogg", new byte[] { 1 });
 		Assert.Equal("click", Global.LoadResourceSound("Sound/click").name);
+		string photo = Cache("Photo/friend.png", Png(64, 32));
+		Assert.Equal(64, Global.LoadImage(photo).width);
+		new FileStream(photo, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
 		Assert.Null(Global.LoadResourcePng("Photo/Stone/missing"));
 		Assert.Equal("Caramel_Error_ResourceError", PopupText);

@@ -51,6 +51,18 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void BootWithoutALobbyControllerStillSetsUp()
+	{
+		LobbyController.instance = null;
+		AndroidBackButtonManager.instance = new AndroidBackButtonManager();
+		_system = EngineHost.CreatePrefab("System");
+		_system.AddComponent<CaramelController>();
+		_system.AddComponent<NetworkConnector>();
+		Scene("GameEntry", false);
+		Assert.True(AndroidBackButtonManager.instance._isEnabled);
+	}
+
+	[Fact]
 	public void SignInFromGameEntryGoesToTheNextScene()
 	{
 		CaramelSettings.userNumber = 4242;
